@@ -15,7 +15,6 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Configuration;
 using System.Diagnostics;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
 using System.Media;
 
@@ -34,6 +33,7 @@ namespace GmailForWin7
         public const string SettingSoundMode = "SoundMode";
         public const string SettingSoundFile = "SoundFile";
         public const string SettingNotificationMode = "NotificationMode";
+        public const string SettingAtomUrl = "GmailAtomUrl";
 
         public const string GoogleInboxUrl = @"https://mail.google.com/mail/#inbox";
 
@@ -114,6 +114,9 @@ namespace GmailForWin7
 
             ReadSettings();
 
+            // the thumbnails take each tab's handle before the form is shown; under Mono a tab page
+            // only sits inside the tab control when the tab control's handle was made first
+            IntPtr tabControlHandle = _tabControl.Handle;
             CreateAccountTabs();
             if (Accounts.Count != 0)
             {
@@ -439,7 +442,8 @@ namespace GmailForWin7
 
             XmlUrlResolver res = new XmlUrlResolver();
             res.Credentials = new NetworkCredential(account.UserName, account.Password);
-            XmlTextReader reader = new XmlTextReader(GmailAtomUrl);
+            string atomUrl = ConfigurationManager.AppSettings[SettingAtomUrl];
+            XmlTextReader reader = new XmlTextReader(string.IsNullOrEmpty(atomUrl) ? GmailAtomUrl : atomUrl);
             reader.XmlResolver = (System.Xml.XmlResolver)res;
             reader.DtdProcessing = DtdProcessing.Prohibit;
             try
