@@ -566,6 +566,10 @@ namespace GmailForWin7
                 account.Errors.Add(msg);
                 foundNewMessage = true;     // forces us to show the errors
             }
+            finally
+            {
+                reader.Close();
+            }
 
             UpdateEmailListFor(account);
             return foundNewMessage;

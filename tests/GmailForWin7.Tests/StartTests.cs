@@ -9,44 +9,54 @@ namespace GmailForWin7.Tests
         [Fact]
         public void MainWindowHasATabPerAccountAndTheFileMenu()
         {
-            Ui.WriteMailbox("alice\tpw");
-            Ui.Settings(new[] { Ui.Account("Home", "alice", "pw"), Ui.Account("Work", "bob", "pw", 3) });
-            using (GmailMain main = Ui.Start())
+            Ui.Run(() =>
             {
-                Assert.Equal("Gmail for Windows 7", main.Text);
-                TabControl tabs = Ui.Find<TabControl>(main, "_tabControl");
-                Assert.Equal(new[] { "Home", "Work" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
-                Assert.True(tabs.TabPages[0].Controls.OfType<ShowMailControl>().Single().Visible);
-                Assert.Equal(new[] { "&Check Now", "&Settings...", "E&xit" },
-                    ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text));
-            }
+                Ui.WriteMailbox("alice\tpw");
+                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw"), Ui.Account("Work", "bob", "pw", 3) });
+                using (GmailMain main = Ui.Start())
+                {
+                    Assert.Equal("Gmail for Windows 7", main.Text);
+                    TabControl tabs = Ui.Find<TabControl>(main, "_tabControl");
+                    Assert.Equal(new[] { "Home", "Work" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+                    Assert.True(tabs.TabPages[0].Controls.OfType<ShowMailControl>().Single().Visible);
+                    Assert.Equal(new[] { "&Check Now", "&Settings...", "E&xit" },
+                        ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                }
+            });
         }
 
         [Fact]
         public void WithNoAccountsTheFirstTickGoesStraightToTheAccountDialog()
         {
-            Ui.Settings(new AccountInfo[0]);
-            bool sawAccountDialog = false;
-            Ui.WhenShown<AccountDlg>(dlg =>
+            Ui.Run(() =>
             {
-                sawAccountDialog = true;
-                Ui.Click(dlg, "_cancelButton");
+                Ui.Settings(new AccountInfo[0]);
+                bool sawAccountDialog = false;
+                Ui.WhenShown<AccountDlg>(dlg =>
+                {
+                    sawAccountDialog = true;
+                    Ui.Click(dlg, "_cancelButton");
+                });
+                Ui.WhenShown<SettingsDlg>(dlg => { });
+                using (GmailMain main = Ui.Start())
+                {
+                    Assert.True(sawAccountDialog);
+                    Assert.Empty(Application.OpenForms.OfType<SettingsDlg>());
+                    Assert.Equal(0, Ui.Find<TabControl>(main, "_tabControl").TabCount);
+                }
             });
-            using (GmailMain main = Ui.Start())
-            {
-                Assert.True(sawAccountDialog);
-                Assert.Empty(Application.OpenForms.OfType<SettingsDlg>());
-                Assert.Equal(0, Ui.Find<TabControl>(main, "_tabControl").TabCount);
-            }
         }
 
         [Fact]
         public void FileExitClosesTheWindow()
         {
-            Ui.Settings(new[] { Ui.Account("Home", "alice", "pw") });
-            GmailMain main = Ui.Start();
-            Ui.Menu(main, "E&xit").PerformClick();
-            Assert.True(main.IsDisposed);
+            Ui.Run(() =>
+            {
+                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw") });
+                GmailMain main = Ui.Start();
+                Ui.Menu(main, "E&xit").PerformClick();
+                Assert.True(main.IsDisposed);
+            });
         }
     }
 }

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using GmailForWin7;
@@ -18,20 +22,86 @@ namespace GmailForWin7.Tests
     /// </summary>
     static class Ui
     {
-        public const int FeedPort = 18765;
+        public static readonly int FeedPort = FreePort();
         public static readonly string Mailbox = Path.Combine(Path.GetTempPath(), "gmailforwin7-test-mailbox.tsv");
-        private static Thread _feedServer;
+        private static Process _feedServer;
         private static Exception _dialogError;
+        private static Control _uiThread;
+        private static readonly List<Form> _dialogs = new List<Form>();
 
+        /// <summary>
+        /// Runs a test's body on the one thread that holds all windows and keeps pumping messages
+        /// between tests, as the program's own message loop does (the web requests of a check
+        /// finish through that thread's message queue).
+        /// </summary>
+        public static void Run(Action body)
+        {
+            if (_uiThread == null)
+            {
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    _uiThread = new Control();
+                    _uiThread.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+            Exception error = null;
+            _uiThread.Invoke((Action)(() =>
+            {
+                try
+                {
+                    body();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            }));
+            // the program never disposes its dialogs; left to the finalizer, Mono crashes at exit
+            _uiThread.Invoke((Action)(() => _dialogs.ForEach(d => d.Dispose())));
+            _dialogs.Clear();
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>Writes the mailbox of the feed stand-in, which runs beside the tests as its own process.</summary>
         public static void WriteMailbox(params string[] lines)
         {
             File.WriteAllLines(Mailbox, lines);
             if (_feedServer == null)
             {
-                _feedServer = new Thread(() => FeedServer.Program.Main(new[] { FeedPort.ToString(), Mailbox }));
-                _feedServer.IsBackground = true;
-                _feedServer.Start();
-                Thread.Sleep(500);
+                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedServer.exe");
+                _feedServer = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", exe, FeedPort, Mailbox)) { UseShellExecute = false });
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => _feedServer.Kill();
+                for (int tries = 0; tries < 100; tries++)
+                {
+                    try
+                    {
+                        new TcpClient("127.0.0.1", FeedPort).Close();
+                        break;
+                    }
+                    catch (SocketException)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
             }
         }
 
@@ -99,16 +169,17 @@ namespace GmailForWin7.Tests
         }
 
         /// <summary>Runs <paramref name="act"/> on the next shown form of type T, from a timer tick.</summary>
-        public static void WhenShown<T>(Action<T> act) where T : Form
+        public static void WhenShown<T>(Action<T> act, string typeName = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
                 if (form != null)
                 {
                     timer.Stop();
+                    _dialogs.Add(form);
                     try
                     {
                         act(form);
@@ -153,7 +224,20 @@ namespace GmailForWin7.Tests
         /// <summary>Presses a button of a MessageBox by its text.</summary>
         public static void Press(Form messageBox, string text)
         {
-            messageBox.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+            messageBox.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == text).PerformClick();
+        }
+
+        /// <summary>The error mark that a dialog's own ErrorProvider shows beside a control.</summary>
+        public static string Error(Form dialog, string controlName)
+        {
+            ErrorProvider provider = (ErrorProvider)dialog.GetType().GetField("_errorProvider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            return provider.GetError(Find<Control>(dialog, controlName));
+        }
+
+        /// <summary>The appSettings that the program's own dialogs saved to GmailForWin7.exe.config.</summary>
+        public static KeyValueConfigurationCollection Saved()
+        {
+            return ConfigurationManager.OpenExeConfiguration(typeof(GmailMain).Assembly.Location).AppSettings.Settings;
         }
     }
 }
