@@ -422,16 +422,17 @@ namespace GmailForWin7
                         ClearIconOverylay();
                     }
                     UpdateTaskbarIcon();
-                    ShowNewMessages();
                     if (foundNewMsg)
                     {
                         _iconTimer.Start();
                     }
 
+                    // count the queue before showing its first message takes that one out
                     if (_newlyReadMessages.Count != 0)
                     {
                         PlayNewMailSound();
                     }
+                    ShowNewMessages();
                 }
             }
         }

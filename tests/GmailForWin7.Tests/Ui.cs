@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using GmailForWin7;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.AssemblyFixture(typeof(GmailForWin7.Tests.FeedStandIn))]
 
 namespace GmailForWin7.Tests
 {
@@ -24,10 +25,10 @@ namespace GmailForWin7.Tests
     {
         public static readonly int FeedPort = FreePort();
         public static readonly string Mailbox = Path.Combine(Path.GetTempPath(), "gmailforwin7-test-mailbox.tsv");
-        private static Process _feedServer;
         private static Exception _dialogError;
         private static Control _uiThread;
         private static readonly List<Form> _dialogs = new List<Form>();
+        private static readonly List<GmailMain> _mains = new List<GmailMain>();
 
         /// <summary>
         /// Runs a test's body on the one thread that holds all windows and keeps pumping messages
@@ -63,8 +64,20 @@ namespace GmailForWin7.Tests
                     error = e;
                 }
             }));
-            // the program never disposes its dialogs; left to the finalizer, Mono crashes at exit
-            _uiThread.Invoke((Action)(() => _dialogs.ForEach(d => d.Dispose())));
+            // the program never disposes its dialogs (left to the finalizer, Mono crashes at exit)
+            // and its timers outlive the main window, so both are ended before the next test
+            _uiThread.Invoke((Action)(() =>
+            {
+                foreach (GmailMain main in _mains)
+                {
+                    foreach (string timer in new[] { "_mailCheckTimer", "_iconTimer" })
+                    {
+                        ((System.Windows.Forms.Timer)typeof(GmailMain).GetField(timer, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Stop();
+                    }
+                }
+                _dialogs.Concat(Application.OpenForms.Cast<Form>()).ToList().ForEach(d => d.Dispose());
+            }));
+            _mains.Clear();
             _dialogs.Clear();
             if (error != null)
             {
@@ -81,28 +94,9 @@ namespace GmailForWin7.Tests
             return port;
         }
 
-        /// <summary>Writes the mailbox of the feed stand-in, which runs beside the tests as its own process.</summary>
         public static void WriteMailbox(params string[] lines)
         {
             File.WriteAllLines(Mailbox, lines);
-            if (_feedServer == null)
-            {
-                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedServer.exe");
-                _feedServer = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", exe, FeedPort, Mailbox)) { UseShellExecute = false });
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => _feedServer.Kill();
-                for (int tries = 0; tries < 100; tries++)
-                {
-                    try
-                    {
-                        new TcpClient("127.0.0.1", FeedPort).Close();
-                        break;
-                    }
-                    catch (SocketException)
-                    {
-                        Thread.Sleep(100);
-                    }
-                }
-            }
         }
 
         /// <summary>Writes the test program's own appSettings, from which GmailMain reads its settings.</summary>
@@ -153,6 +147,7 @@ namespace GmailForWin7.Tests
         public static GmailMain Start()
         {
             GmailMain main = new GmailMain();
+            _mains.Add(main);
             main.Show();
             Pump(2000);
             return main;
@@ -227,6 +222,12 @@ namespace GmailForWin7.Tests
             messageBox.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == text).PerformClick();
         }
 
+        /// <summary>The text of a MessageBox (Mono draws it, so no Label holds it).</summary>
+        public static string MessageText(Form messageBox)
+        {
+            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
+        }
+
         /// <summary>The error mark that a dialog's own ErrorProvider shows beside a control.</summary>
         public static string Error(Form dialog, string controlName)
         {
@@ -238,6 +239,35 @@ namespace GmailForWin7.Tests
         public static KeyValueConfigurationCollection Saved()
         {
             return ConfigurationManager.OpenExeConfiguration(typeof(GmailMain).Assembly.Location).AppSettings.Settings;
+        }
+    }
+
+    /// <summary>The feed stand-in, run beside the tests as its own process on Ui.FeedPort.</summary>
+    public sealed class FeedStandIn : IDisposable
+    {
+        private readonly Process _process;
+
+        public FeedStandIn()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedServer.exe");
+            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", exe, Ui.FeedPort, Ui.Mailbox)) { UseShellExecute = false });
+            for (int tries = 0; tries < 100; tries++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", Ui.FeedPort).Close();
+                    return;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
         }
     }
 }
