@@ -50,7 +50,7 @@ namespace GmailForWin7
             int i = 0;
 
             Int32.TryParse(iconIndexStr, out i);
-            if (0 > i || i > GmailMain.AccountIcons.Count)
+            if (0 > i || i >= GmailMain.AccountIcons.Count)
                 i = 0;
 
             result.IconIndex = i;

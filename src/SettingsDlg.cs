@@ -120,7 +120,7 @@ namespace GmailForWin7
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.CheckFileExists = true;
             dlg.Filter = "Wav Files (*.wav)|*.wav";
-            dlg.Title = "Select Web Browser to use for links";
+            dlg.Title = "Select Sound to play for new mail";
 
             if (DialogResult.OK == dlg.ShowDialog())
             {

@@ -111,5 +111,28 @@ namespace GmailForWin7.Tests
                 }
             });
         }
+
+        [Fact]
+        public void AConfigLineOfAnotherShapeIsReportedAndAnUnknownColourFallsBackToBlue()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw") });
+                using (GmailMain main = Ui.Start())
+                {
+                    Assert.Equal(0, AccountInfo.CreateFromConfigSetting(Ui.Account("Red", "bob", "pw", 5).ConfigString()).IconIndex);
+                    Assert.Equal(4, AccountInfo.CreateFromConfigSetting(Ui.Account("Red", "bob", "pw", 4).ConfigString()).IconIndex);
+
+                    string message = null;
+                    Ui.WhenShown<Form>(box =>
+                    {
+                        message = Ui.MessageText(box);
+                        Ui.Press(box, "OK");
+                    }, "MessageBoxForm");
+                    Assert.Null(AccountInfo.CreateFromConfigSetting("0\tbob\tWork"));
+                    Assert.Equal("Error reading account settings in config file:(0\tbob\tWork)", message);
+                }
+            });
+        }
     }
 }
