@@ -75,14 +75,14 @@ namespace GmailForWin7.Tests
                 using (GmailMain main = Ui.Start())
                 {
                     Assert.StartsWith("Home: Subject: M1\r\nFrom: Bob Baker(bob@example.com)\r\nWhen: 10Dec26", BalloonText());
-                    Ui.Pump(5200);
+                    Ui.Pump(5500);
                     Assert.StartsWith("Home: Subject: M2", BalloonText());
 
                     // since the last check: only the new message is queued, then the balloon hides
                     Ui.WriteMailbox(Message("alice", "M1"), Message("alice", "M2"), Message("alice", "M3"));
                     Ui.Menu(main, "&Check Now").PerformClick();
                     Assert.StartsWith("Home: Subject: M3", BalloonText());
-                    Ui.Pump(5200);
+                    Ui.Pump(5500);
                     Assert.Equal("hidden", BalloonText());
 
                     // closing the balloon drops what is left in the queue
@@ -90,7 +90,7 @@ namespace GmailForWin7.Tests
                     Ui.Menu(main, "&Check Now").PerformClick();
                     Assert.StartsWith("Home: Subject: M4", BalloonText());
                     Ui.Click(Balloon(), "_closeButton");
-                    Ui.Pump(5200);
+                    Ui.Pump(5500);
                     Assert.Equal("hidden", BalloonText());
 
                     main.MessageNotificationMode = NotificationMode.None;

@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
-using GmailForWin7;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 [assembly: Xunit.AssemblyFixture(typeof(GmailForWin7.Tests.FeedStandIn))]
@@ -32,8 +31,7 @@ namespace GmailForWin7.Tests
 
         /// <summary>
         /// Runs a test's body on the one thread that holds all windows and keeps pumping messages
-        /// between tests, as the program's own message loop does (the web requests of a check
-        /// finish through that thread's message queue).
+        /// between tests, as the program's own message loop does.
         /// </summary>
         public static void Run(Action body)
         {
