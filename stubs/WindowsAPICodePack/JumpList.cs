@@ -10,9 +10,7 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
 {
     public enum JumpListKnownCategoryType
     {
-        Neither,
-        Recent,
-        Frequent
+        Neither
     }
 
     public interface IJumpListTask

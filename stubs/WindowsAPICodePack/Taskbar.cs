@@ -11,10 +11,7 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
     public enum TaskbarProgressBarState
     {
         NoProgress,
-        Indeterminate,
-        Normal,
-        Error,
-        Paused
+        Indeterminate
     }
 
     public class TaskbarManager
