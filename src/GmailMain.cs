@@ -910,6 +910,12 @@ namespace GmailForWin7
                     }
                 }
             }
+            // under Mono, removing the page that holds the focus moves it into the tab control before
+            // the page leaves the selected index, which then reads past the end: move it there first
+            if (tabsToDelete.Count != 0)
+            {
+                ActiveControl = _tabControl;
+            }
             tabsToDelete.ForEach((t) => _tabControl.TabPages.Remove(t));
 
             // make sure they have a tab, create one if not

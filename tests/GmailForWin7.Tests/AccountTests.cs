@@ -92,6 +92,32 @@ namespace GmailForWin7.Tests
         }
 
         [Fact]
+        public void DeletingTheAccountWhoseListHasTheFocusLeavesTheWindowWithTheOtherTabs()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw"), Ui.Account("Work", "bob", "pw") });
+                using (GmailMain main = Ui.Start())
+                {
+                    TabControl tabs = Ui.Find<TabControl>(main, "_tabControl");
+                    tabs.SelectedIndex = 1;
+                    main.ActiveControl = Ui.Find<ListView>(tabs.TabPages[1], "_messageListView");
+                    Ui.WhenShown<SettingsDlg>(dlg =>
+                    {
+                        Ui.Find<ListBox>(dlg, "_accountListBox").SelectedIndex = 1;
+                        Ui.WhenShown<Form>(box => Ui.Press(box, "Yes"), "MessageBoxForm");
+                        Ui.Click(dlg, "_deleteAccountButton");
+                        Ui.Click(dlg, "_cancelButton");
+                    });
+                    Ui.Modal(() => Ui.Menu(main, "&Settings...").PerformClick());
+
+                    Assert.True(main.Visible);
+                    Assert.Equal(new[] { "Home" }, Tabs(main));
+                }
+            });
+        }
+
+        [Fact]
         public void AddIsDisabledAtFiveAccounts()
         {
             Ui.Run(() =>

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -109,6 +110,21 @@ namespace GmailForWin7.Tests
             Process.Start("mkfifo", sound).WaitForExit();
             // the sound file is a pipe: the player opening it to read lets this writer through
             Process played = Process.Start("sh", "-c 'printf RIFF > " + sound + "'");
+            string wav = Path.Combine(Path.GetTempPath(), "gmailforwin7-test-silence.wav");
+            using (BinaryWriter w = new BinaryWriter(File.Create(wav)))
+            {
+                // 16-bit mono PCM at 8 kHz: a tenth of a second of silence
+                w.Write(Encoding.ASCII.GetBytes("RIFF"));
+                w.Write(36 + 1600);
+                w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                foreach (int field in new[] { 16, 1 | 1 << 16, 8000, 16000, 2 | 16 << 16 })
+                {
+                    w.Write(field);
+                }
+                w.Write(Encoding.ASCII.GetBytes("data"));
+                w.Write(1600);
+                w.Write(new byte[1600]);
+            }
             try
             {
                 Ui.Run(() =>
@@ -122,12 +138,16 @@ namespace GmailForWin7.Tests
                         string message = null;
                         Ui.WhenShown<SettingsDlg>(dlg =>
                         {
-                            Ui.Find<TextBox>(dlg, "_soundFileTextBox").Text = "/no/such/sound.wav";
                             Ui.WhenShown<Form>(box =>
                             {
                                 message = Ui.MessageText(box);
                                 Ui.Press(box, "OK");
                             }, "MessageBoxForm");
+                            // a real sound plays to its end (on the sound card's stand-in here)
+                            Ui.Find<TextBox>(dlg, "_soundFileTextBox").Text = wav;
+                            Ui.Click(dlg, "_playButton");
+                            Assert.Null(message);
+                            Ui.Find<TextBox>(dlg, "_soundFileTextBox").Text = "/no/such/sound.wav";
                             Ui.Click(dlg, "_playButton");
                             Ui.Click(dlg, "_cancelButton");
                         });

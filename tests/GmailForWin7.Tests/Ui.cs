@@ -51,7 +51,7 @@ namespace GmailForWin7.Tests
                 ready.WaitOne();
             }
             Exception error = null;
-            _uiThread.Invoke((Action)(() =>
+            IAsyncResult done = _uiThread.BeginInvoke((Action)(() =>
             {
                 try
                 {
@@ -62,6 +62,11 @@ namespace GmailForWin7.Tests
                     error = e;
                 }
             }));
+            // a window that stops answering (a sound that never ends) fails the test instead of hanging the run
+            if (!done.AsyncWaitHandle.WaitOne(TimeSpan.FromMinutes(1)))
+            {
+                throw new TimeoutException("The program's window stopped answering.");
+            }
             // the program never disposes its dialogs (left to the finalizer, Mono crashes at exit)
             // and its timers outlive the main window, so both are ended before the next test
             _uiThread.Invoke((Action)(() =>
