@@ -344,12 +344,12 @@ namespace GmailForWin7
         private void ReadSettings()
         {
             string intervalStr = ConfigurationManager.AppSettings[SettingInterval];
-            int intervalInMs = 60000;
+            int intervalInMinutes = 1;
             if (!string.IsNullOrEmpty(intervalStr))
             {
-                int.TryParse(intervalStr, out intervalInMs);
+                int.TryParse(intervalStr, out intervalInMinutes);
             }
-            MailCheckIntervalInMinutes = intervalInMs;      // store minutes so the UI is cleaner, but then convert to wait time upon calls
+            MailCheckIntervalInMinutes = intervalInMinutes;      // store minutes so the UI is cleaner, but then convert to wait time upon calls
 
             Browser = ConfigurationManager.AppSettings[SettingBrowser];
             try

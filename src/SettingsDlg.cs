@@ -107,6 +107,7 @@ namespace GmailForWin7
                     ChangedAccounts = true;
                     SaveAccounts(account);
                 }
+                dlg.Dispose();
             }
         }
 
@@ -190,6 +191,7 @@ namespace GmailForWin7
                 SaveAccounts(account);
                 EnableOrDisableAccountButtons();
             }
+            dlg.Dispose();
         }
 
         private void EnableOrDisableAccountButtons()
@@ -308,6 +310,7 @@ namespace GmailForWin7
             // Every field is validated before anything is written, so all invalid inputs are
             // flagged at once. Nothing is saved unless all of them pass.
             bool hadErrors = false;
+            _errorProvider.Clear();
             
             // Choosing the default browser stores an empty string. FillSettingsControls reads an
             // empty string as "default browser".

@@ -12,9 +12,11 @@ namespace GmailForWin7.Tests
             Ui.Run(() =>
             {
                 Ui.WriteMailbox("alice\tpw");
-                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw"), Ui.Account("Work", "bob", "pw", 3) });
+                // with no interval set, mail is checked every minute from the first tick on
+                Ui.Settings(new[] { Ui.Account("Home", "alice", "pw"), Ui.Account("Work", "bob", "pw", 3) }, "MailCheckInterval", "");
                 using (GmailMain main = Ui.Start())
                 {
+                    Assert.Equal(1, main.MailCheckIntervalInMinutes);
                     Assert.Equal("Gmail for Windows 7", main.Text);
                     TabControl tabs = Ui.Find<TabControl>(main, "_tabControl");
                     Assert.Equal(new[] { "Home", "Work" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));

@@ -67,7 +67,7 @@ namespace GmailForWin7.Tests
             {
                 throw new TimeoutException("The program's window stopped answering.");
             }
-            // the program never disposes its dialogs (left to the finalizer, Mono crashes at exit)
+            // the program leaves its Settings dialog to the finalizer (Mono crashes at exit)
             // and its timers outlive the main window, so both are ended before the next test
             _uiThread.Invoke((Action)(() =>
             {
