@@ -37,7 +37,7 @@ namespace GmailForWin7
 
         public const string GoogleInboxUrl = @"https://mail.google.com/mail/#inbox";
 
-        private static List<Icon> _AccountIcons = null;
+        private static List<Icon> _accountIcons = null;
         private JumpList _jumpList;
         private System.Windows.Forms.Timer _mailCheckTimer;
         private int _currentlyDisplayingCountFor = -1;      // -1 = no messages to display
@@ -63,11 +63,11 @@ namespace GmailForWin7
         {
             get 
             { 
-                return _AccountIcons; 
+                return _accountIcons; 
             }
             protected set
             {
-                _AccountIcons = value;
+                _accountIcons = value;
             }
         }
 
@@ -355,7 +355,7 @@ namespace GmailForWin7
             try
             {
                 string soundMode = ConfigurationManager.AppSettings[SettingSoundMode];
-                this.NewMailSoundMode = (SoundMode)SoundMode.Parse(typeof(SoundMode), soundMode);
+                this.NewMailSoundMode = (SoundMode)Enum.Parse(typeof(SoundMode), soundMode);
             }
             catch (ArgumentException)
             {
@@ -365,7 +365,7 @@ namespace GmailForWin7
             try
             {
                 string msgMode = ConfigurationManager.AppSettings[SettingNotificationMode];
-                this.MessageNotificationMode = (NotificationMode)SoundMode.Parse(typeof(NotificationMode), msgMode);
+                this.MessageNotificationMode = (NotificationMode)Enum.Parse(typeof(NotificationMode), msgMode);
             }
             catch (ArgumentException)
             {
@@ -419,7 +419,7 @@ namespace GmailForWin7
                     _checkingForMail = false;
                     if (TaskbarManager.IsPlatformSupported)
                     {
-                        ClearIconOverylay();
+                        ClearIconOverlay();
                     }
                     UpdateTaskbarIcon();
                     if (foundNewMsg)
@@ -445,7 +445,7 @@ namespace GmailForWin7
             res.Credentials = new NetworkCredential(account.UserName, account.Password);
             string atomUrl = ConfigurationManager.AppSettings[SettingAtomUrl];
             XmlTextReader reader = new XmlTextReader(string.IsNullOrEmpty(atomUrl) ? GmailAtomUrl : atomUrl);
-            reader.XmlResolver = (System.Xml.XmlResolver)res;
+            reader.XmlResolver = res;
             reader.DtdProcessing = DtdProcessing.Prohibit;
             try
             {
@@ -472,9 +472,8 @@ namespace GmailForWin7
                 foreach (var email in emails)
                 {
                     // pull the message id out of the link to create a web-accessible path
-                    string link = "#inbox";
                     int idx = email.Link.IndexOf("message_id=");
-                    string message_id = null;
+                    string messageLink = null;
                     if (-1 != idx)
                     {
                         int nextAmp = email.Link.IndexOf('&', idx);
@@ -488,10 +487,10 @@ namespace GmailForWin7
                             temp = email.Link.Substring(idx + 11);
                         }
                         temp = string.Format("#all/{0}", temp);
-                        message_id = "https://mail.google.com/mail/" + temp;
+                        messageLink = "https://mail.google.com/mail/" + temp;
                     }
 
-                    if (message_id != null)
+                    if (messageLink != null)
                     {
                         DateTime date;
                         if (!DateTime.TryParse(email.Date, out date))
@@ -511,7 +510,7 @@ namespace GmailForWin7
                             Subject = subject,
                             Author = email.Author,
                             Summary = email.Summary,
-                            Link = message_id,
+                            Link = messageLink,
                             Date = date,
                         }
                         );
@@ -817,7 +816,7 @@ namespace GmailForWin7
                     {
                         CreateAccountIcon(info);
                     }
-                    SetIconOverylay(info.CurrentIcon, this.Text);
+                    SetIconOverlay(info.CurrentIcon, this.Text);
                     _currentlyDisplayingCountFor = account;
                     _lastDisplayedMessageCount = info.Messages.Count;
                     return;
@@ -827,17 +826,17 @@ namespace GmailForWin7
             {
                 // clear out the icon
                 _currentlyDisplayingCountFor = -1;
-                ClearIconOverylay();
+                ClearIconOverlay();
             }
         }
 
         private void SetCheckingForMailIcon(Icon retrieveIcon)
         {
-            SetIconOverylay(retrieveIcon, "Retrieving mail");
+            SetIconOverlay(retrieveIcon, "Retrieving mail");
             TaskbarManager.Instance.SetProgressState(TaskbarProgressBarState.Indeterminate);
         }
 
-        private void ClearIconOverylay()
+        private void ClearIconOverlay()
         {
             if (TaskbarManager.IsPlatformSupported)
             {
@@ -848,7 +847,7 @@ namespace GmailForWin7
             }
         }
 
-        private void SetIconOverylay(Icon icon, string accessibilityText)
+        private void SetIconOverlay(Icon icon, string accessibilityText)
         {
             if (TaskbarManager.IsPlatformSupported)
             {
@@ -877,7 +876,7 @@ namespace GmailForWin7
                         fontToUse = _doubleDigitFont;
                     }
                     g.DrawString(accountInfo.Messages.Count.ToString(), fontToUse, _accountBrushes[accountInfo.IconIndex],
-                        new RectangleF(0.0F, 0.0F, (float)bm.Width, (float)bm.Height), sf);
+                        new RectangleF(0.0F, 0.0F, bm.Width, bm.Height), sf);
                     g.Flush();
                     accountInfo.CurrentIcon = Icon.FromHandle(bm.GetHicon());
                 }
