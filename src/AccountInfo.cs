@@ -98,14 +98,14 @@ namespace GmailForWin7
 
             byte[] decryptedBytes = cTransform.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
 
-            string decryptedString = System.Text.Encoding.UTF8.GetString(decryptedBytes);
+            string decryptedString = Encoding.UTF8.GetString(decryptedBytes);
             return decryptedString;
         }
 
         static byte[] GetKeyBytes(int keySize)
         {
             StringBuilder computerUserInfo = new StringBuilder();
-            while (computerUserInfo.Length < (keySize))
+            while (computerUserInfo.Length < keySize)
             {
                 computerUserInfo.AppendFormat("Computer:{0} User:{1}", Environment.MachineName, Environment.UserName);
             }
@@ -115,7 +115,7 @@ namespace GmailForWin7
             if (keySize != keyBytes.Length)
             {
                 byte[] bytes = new byte[keySize];
-                for (int i = 0; i < (keySize); i++)
+                for (int i = 0; i < keySize; i++)
                 {
                     bytes[i] = keyBytes[i];
                 }
@@ -188,7 +188,7 @@ namespace GmailForWin7
         public string ConfigString()
         {
             return String.Format("{0}\t{1}\t{2}\t{3}",
-                (IconIndex).ToString(),
+                IconIndex,
                 UserName,
                 AccountName,
                 EncryptPassword(Password));
