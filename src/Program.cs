@@ -38,10 +38,10 @@ namespace GmailForWin7
                 switch (args[0])
                 {
                     case "CheckNow":
-                        WindowsMessageHelper.SendMessage("Gmail for Windows 7", WindowsMessageHelper.CheckNowMsgId);
+                        WindowsMessageHelper.SendMessage(GmailMain.FormTitle, WindowsMessageHelper.CheckNowMsgId);
                         break;
                     case "Settings":
-                        WindowsMessageHelper.SendMessage("Gmail for Windows 7", WindowsMessageHelper.ShowSettingsMsgId);
+                        WindowsMessageHelper.SendMessage(GmailMain.FormTitle, WindowsMessageHelper.ShowSettingsMsgId);
                         break;
                 }
             }

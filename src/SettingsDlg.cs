@@ -199,7 +199,7 @@ namespace GmailForWin7
             AccountInfo account = _accountListBox.SelectedItem as AccountInfo;
             // At most 5 accounts can be added, counted from the list box. This keeps well inside
             // the 10 slots SaveAccounts clears.
-            _addAccountButton.Enabled = _accountListBox.Items.Count < 5;
+            _addAccountButton.Enabled = _accountListBox.Items.Count < GmailMain.MaxAccounts;
             _editAccountButton.Enabled = (null != account);
             _deleteAccountButton.Enabled = (null != account);
         }
@@ -347,10 +347,10 @@ namespace GmailForWin7
                 Configuration config = ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location);
                 // Each value goes both to the config file and to the main window, so the change
                 // takes effect without a restart.
-                config.AppSettings.Settings["Browser"].Value = browser;
+                config.AppSettings.Settings[GmailMain.SettingBrowser].Value = browser;
                 _mainWin.Browser = browser;
 
-                config.AppSettings.Settings["MailCheckInterval"].Value = interval.ToString();
+                config.AppSettings.Settings[GmailMain.SettingInterval].Value = interval.ToString();
                 _mainWin.MailCheckIntervalInMinutes = interval;
 
                 NotificationMode notificationMode = NotificationMode.None;
@@ -364,7 +364,7 @@ namespace GmailForWin7
                 }
                 // Modes are stored by enum name, so renaming an enum member changes what is
                 // written to the file.
-                config.AppSettings.Settings["NotificationMode"].Value = notificationMode.ToString();
+                config.AppSettings.Settings[GmailMain.SettingNotificationMode].Value = notificationMode.ToString();
                 _mainWin.MessageNotificationMode = notificationMode;
                 
                 SoundMode soundMode = SoundMode.None;
@@ -376,10 +376,10 @@ namespace GmailForWin7
                 {
                     soundMode = SoundMode.Specified;
                 }
-                config.AppSettings.Settings["SoundMode"].Value = soundMode.ToString();
+                config.AppSettings.Settings[GmailMain.SettingSoundMode].Value = soundMode.ToString();
                 _mainWin.NewMailSoundMode = soundMode;
 
-                config.AppSettings.Settings["SoundFile"].Value = _soundFileTextBox.Text;
+                config.AppSettings.Settings[GmailMain.SettingSoundFile].Value = _soundFileTextBox.Text;
                 _mainWin.NewMailSoundFile = _soundFileTextBox.Text;
 
                 config.Save();
